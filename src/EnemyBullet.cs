@@ -1,0 +1,20 @@
+using UnityEngine;
+using Chronos;
+
+public class EnemyBullet : BaseBehaviour
+{
+    public GameObject RendererGo;
+    public void ReEnable()
+    {
+        RendererGo?.SetActive(true);
+        collider.enabled = true;
+    }
+    /// <summary>
+    /// Hides the bullet and stops collisions but keeps the object active for ReEnable.
+    /// </summary>
+    public void Disable()
+    {
+        RendererGo?.SetActive(false);
+        collider.enabled = false;
+    }
+}
