@@ -2,7 +2,7 @@ using UnityEngine;
 using Chronos;
 
 [RequireComponent(typeof(Timeline))]
-public class BaseBehaviour : MonoBehavior
+public class BaseBehaviour : MonoBehaviour
 {
     private Timeline _time;
     /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Chronos;
 
-public class CameraMovement : MonoBehavior
+public class CameraMovement : MonoBehaviour
 {
     public float speed;
     private Clock clock { get; set; }

@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using Chronos;
 
-public class Enemy : MonoBehavior
+public class Enemy : MonoBehaviour
 {
     public int health = 1;
     private Timeline time;
@@ -47,7 +47,7 @@ public class Enemy : MonoBehavior
     {
         
         RendererGo.SetActive(true);
-        collider.enabled = true;
+        GetComponent<Collider>().enabled = true;
     }
 
     // disable the enemy to make them appear out marge
@@ -56,7 +56,7 @@ public class Enemy : MonoBehavior
         // Hides the enemy and stops collisions without deactivating it, so ReEnable can restore
         // it. A new explosion is spawned on every call.
         RendererGo.SetActive(false);
-        collider.enabled = false;    
+        GetComponent<Collider>().enabled = false;    
         Instantiate(explotion_particle, transform.position, Quaternion.identity);
         
         // Enemies without a shot controller are allowed.

@@ -7,7 +7,7 @@ public class EnemyBullet : BaseBehaviour
     public void ReEnable()
     {
         RendererGo?.SetActive(true);
-        collider.enabled = true;
+        GetComponent<Collider>().enabled = true;
     }
     /// <summary>
     /// Hides the bullet and stops collisions but keeps the object active for ReEnable.
@@ -15,6 +15,6 @@ public class EnemyBullet : BaseBehaviour
     public void Disable()
     {
         RendererGo?.SetActive(false);
-        collider.enabled = false;
+        GetComponent<Collider>().enabled = false;
     }
 }

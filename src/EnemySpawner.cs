@@ -4,7 +4,7 @@ using DG.Tweening;
 using UnityEngine;
 using Chronos;
 
-public class EnemySpawner : MonoBehavior
+public class EnemySpawner : MonoBehaviour
 {
     public DOTweenPath enemyPrefab;
     public int amount;
