@@ -79,7 +79,8 @@ public static class Program
         Trigger(enemy, bullet);
         Run("hit again", 2);
         Run("slowed", 2, 0.5f);
-        Run("forward", 2);
+        Run("backwards", 4, -1);
+        Run("forward", 4);
         Trigger(spawner, left);
         Run("left edge", 1);
     }

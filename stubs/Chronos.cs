@@ -27,14 +27,27 @@ public class Timeline : MonoBehaviour
 {
     public string globalClockKey = "Global";
     public float time;
+    List<(float at, bool repeatable, Occurrence occurrence)> done = new();
 
+    // Going back past an occurrence undoes it; a repeatable one is done again forward
     void Update()
     {
+        float before = time;
         time += Time.deltaTime * Timekeeper.instance.Clock(globalClockKey).localTimeScale;
+        foreach (var (at, repeatable, occurrence) in done.ToArray())
+            if (before >= at && time < at)
+            {
+                occurrence.Backward();
+                if (!repeatable)
+                    done.Remove((at, repeatable, occurrence));
+            }
+            else if (before < at && time >= at)
+                occurrence.Forward();
     }
 
     public void Do(bool repeatable, Occurrence occurrence)
     {
+        done.Add((time, repeatable, occurrence));
         occurrence.Forward();
     }
 }

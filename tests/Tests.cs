@@ -61,4 +61,16 @@ public class Tests
         Assert.True(enemy.gameObject.activeSelf);
         Assert.Equal(enemy.transform.position, GameObject.all.Last().transform.position);
     }
+
+    [Fact]
+    public void RewindReEnablesForwardRepeatsOnlyTheBullet()
+    {
+        var enemy = Spawn();
+        Trigger(enemy, bullet);
+        Trigger(enemy, bullet);
+        Run("backwards", 1, -1);
+        Assert.True(Shown(enemy) && Shown(bullet) && bullet.enabled && enemy.GetComponent<Collider>().enabled);
+        Run("forward", 1);
+        Assert.False(bullet.enabled || !enemy.GetComponent<Collider>().enabled);
+    }
 }
