@@ -45,7 +45,7 @@ public static class Program
     public static bool Shown(Component c) => c.transform.Find("Renderer").gameObject.activeSelf;
 
     // Sent by physics when other enters the target
-    public static void Trigger(Component target, Collider other) => target.SendMessage("OnTriggerEnter", other);
+    public static void Trigger(Component target, Collider other) => target.gameObject.SendMessage("OnTriggerEnter", other);
 
     // Runs and prints quarter-second frames
     public static void Run(string what, int frames, float enemyTime = 1)

@@ -48,6 +48,8 @@ public class Enemy : MonoBehaviour
         
         RendererGo.SetActive(true);
         GetComponent<Collider>().enabled = true;
+        if (shotControllerScrpt)
+            shotControllerScrpt.enabled = true;
     }
 
     // disable the enemy to make them appear out marge

@@ -79,7 +79,10 @@ public class EnemySpawner : MonoBehaviour
         
         if (other.CompareTag("RightScreen"))
         {
-            // Recreates the pool before spawning, so earlier instances are replaced in the arrays.
+            // Destroys the earlier instances and recreates the pool before spawning.
+            foreach (var old in enemies)
+                if (old)
+                    Destroy(old.gameObject);
             Start();
              StartCoroutine("spawnEnemies");
         }

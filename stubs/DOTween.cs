@@ -1,4 +1,4 @@
-// Stand-in for DOTween: a path that keeps its play time, and a rotation shake
+// Stand-in for DOTween
 using UnityEngine;
 
 namespace DG.Tweening;

@@ -1,4 +1,4 @@
-// Stand-in for UniBulletHell's shot controller: the scripts only turn it on and off
+// Stand-in for UniBulletHell's shot controller
 using UnityEngine;
 
 public class UbhShotCtrl : MonoBehaviour

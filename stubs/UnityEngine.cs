@@ -20,6 +20,8 @@ public class Object
         copy.transform.position = position;
         return original is GameObject ? (T)(Object)copy : copy.GetComponent<T>();
     }
+
+    public static void Destroy(Object obj) => GameObject.all.Remove(obj as GameObject);
 }
 
 public class GameObject : Object
@@ -78,8 +80,6 @@ public class Component : Object
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 
     public bool CompareTag(string tag) => gameObject.tag == tag;
-
-    public void SendMessage(string method, object value = null) => gameObject.SendMessage(method, value);
 
     // Calls the method of that name, private too, if any
     internal object Call(string method, object value = null)
