@@ -7,7 +7,7 @@ public class Enemy : MonoBehaviour
     public int health = 1;
     private Timeline time;
     private GameObject RendererGo;
-    private UbhShotCtrl shotControllerScrpt;
+    private UbhShotCtrl shotController;
     public GameObject explotion_particle;
     // Start is called before the first frame update
     void Start()
@@ -16,7 +16,7 @@ public class Enemy : MonoBehaviour
         // Requires a child named Renderer; Find returns null otherwise and reading gameObject
         // throws.
         RendererGo = transform.Find("Renderer").gameObject;
-        shotControllerScrpt = GetComponent<UbhShotCtrl>();
+        shotController = GetComponent<UbhShotCtrl>();
     }
 
     void OnTriggerEnter(Collider other)
@@ -48,8 +48,8 @@ public class Enemy : MonoBehaviour
         
         RendererGo.SetActive(true);
         GetComponent<Collider>().enabled = true;
-        if (shotControllerScrpt)
-            shotControllerScrpt.enabled = true;
+        if (shotController)
+            shotController.enabled = true;
     }
 
     // disable the enemy to make them appear out marge
@@ -62,9 +62,9 @@ public class Enemy : MonoBehaviour
         Instantiate(explotion_particle, transform.position, Quaternion.identity);
         
         // Enemies without a shot controller are allowed.
-        if (shotControllerScrpt)
+        if (shotController)
         {
-            shotControllerScrpt.enabled = false;
+            shotController.enabled = false;
         }
     }
 }
