@@ -32,10 +32,8 @@ public class EnemySpawner : MonoBehaviour
         {
             for (int i = 0; i < amount; ++i)
             {
-                var item = Instantiate(enemyPrefab, transform.position, Quaternion.identity, transform);
-                
                 // assign a spawn enemy to a created one
-                enemies[i] = item;
+                enemies[i] = Instantiate(enemyPrefab, transform.position, Quaternion.identity, transform);
                 // pause them when start of the game
                 enemies[i].DOPause();
                 
